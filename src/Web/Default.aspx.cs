@@ -13,6 +13,12 @@ namespace Web
     {
         protected void Page_Load(object sender, EventArgs e)
         {
+            // Tabs built in a click are gone on the next postback, so the selected teams' tabs are
+            // built again before their grids' events are raised.
+            if (IsPostBack && !string.IsNullOrEmpty(ddlTeam.Value))
+            {
+                CrearTabs(GetSelectedTeams().Select(x => x.Id));
+            }
         }
 
         protected void btnGenerarInforme_Click(object Sender, ButtonEventArgs e)
@@ -68,14 +74,23 @@ namespace Web
         private void CreateReports()
         {
             // An empty selection only records a model error for the validation summary, and no
-            // report is built.
+            // report is built; else each selected team gets its tab.
             if (string.IsNullOrEmpty(ddlTeam.Value))
             {
-                ModelState.AddModelError("", "Debe seleccionar almenos algún Team para generar el informe");
+                this.ModelState.AddModelError("", "Debe seleccionar almenos algún Team para generar el informe");
+            }
+            else
+            {
+                CrearTabs(GetSelectedTeams().Select(x => x.Id));
             }
         }
         private void CrearTabs(IEnumerable<int> teams)
         {
+            tabTeams.Items.Clear();
+            foreach (var team in teams)
+            {
+                tabTeams.Items.Add(CrearTabTeam(team));
+            }
         }
 
         /// <summary>
@@ -99,7 +114,7 @@ namespace Web
 
         protected void lbCiudades_ValueSelect(object sender, ListBoxEventArgs e)
         {
-            DatosInformeGasTeam.GenerarInformes(1);
+            DatosInformeGasTeam.GenerarInformes(int.Parse(e.Value));
         }
     }
 }

@@ -10,6 +10,8 @@ namespace Web
 
         protected global::Syncfusion.JavaScript.Web.WaitingPopup target;
 
+        protected global::Syncfusion.JavaScript.Web.Tab tabTeams;
+
         protected global::Syncfusion.JavaScript.Web.ListBox lbCiudades;
 
         protected global::Web.UserControls.DatosInformeGasTeam DatosInformeGasTeam;
