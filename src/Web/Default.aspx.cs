@@ -21,7 +21,7 @@ namespace Web
             }
         }
 
-        protected void btnGenerarInforme_Click(object Sender, ButtonEventArgs e)
+        protected void btnGenerarInforme_Click(object sender, ButtonEventArgs e)
         {
             CreateReports();
 
