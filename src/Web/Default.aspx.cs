@@ -53,9 +53,6 @@ namespace Web
 
         public List<Team> GetSelectedTeams()
         {
-            IEnumerable<int> teamsId = null;
-            List<Team> result = null;
-
             // A null return means nothing was selected, which differs from an empty list, so
             // callers must check for null.
             if (string.IsNullOrEmpty(ddlTeam.Value)) return null;
@@ -63,13 +60,11 @@ namespace Web
             // Each comma-separated value is parsed twice, once to filter and once to project. Any
             // value that is not an integer throws a FormatException, so "3,0,5" gives [3, 5] but
             // "3,x" fails.
-            teamsId = ddlTeam.Value.Split(',').Where(valor => int.Parse(valor) > 0).Select(int.Parse).ToArray();
+            var teamsId = ddlTeam.Value.Split(',').Where(valor => int.Parse(valor) > 0).Select(int.Parse).ToArray();
 
             // The result follows the order of GetTeams, not the selection order, and ids with no
             // matching team are dropped silently.
-            result = GetTeams().ToList().Where(x => teamsId.Contains(x.Id)).ToList();
-
-            return result;
+            return GetTeams().Where(x => teamsId.Contains(x.Id)).ToList();
         }
         private void CreateReports()
         {
